@@ -1,0 +1,7 @@
+namespace ExtensionHosting.Models.ERRORS.Interfaces
+{
+    public interface IErrorLogService
+    {
+        void LogException(string title, string source, Exception exception, bool isCritical);
+    }
+}

@@ -1,0 +1,4 @@
+namespace ExtensionHosting.Models.IPC.Interfaces.Client
+{
+    public interface IClientIPCCaller<T> { }
+}

@@ -1,0 +1,4 @@
+namespace ExtensionHosting.Models.IPC.Interfaces
+{
+    public interface ILauncherFunctions { }
+}

@@ -1,0 +1,8 @@
+namespace ExtensionHosting.Models.IPC.Interfaces.Server
+{
+    public interface IHostIPCServer
+    {
+        Task CreateServer();
+        void TerminateServer();
+    }
+}

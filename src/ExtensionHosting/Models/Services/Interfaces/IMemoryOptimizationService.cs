@@ -1,0 +1,7 @@
+namespace ExtensionHosting.Models.Services.Interfaces
+{
+    public interface IMemoryOptimizationService
+    {
+        void TryMinimizeMemory();
+    }
+}

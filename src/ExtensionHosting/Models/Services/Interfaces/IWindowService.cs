@@ -1,0 +1,4 @@
+namespace ExtensionHosting.Models.Services.Interfaces
+{
+    public interface IWindowService { }
+}

@@ -1,0 +1,6 @@
+using ExtensionHosting.Models.Services.Interfaces;
+
+namespace ExtensionHosting.Models.Services
+{
+    public class WindowService : IWindowService { }
+}

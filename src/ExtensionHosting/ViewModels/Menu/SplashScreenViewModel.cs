@@ -1,0 +1,4 @@
+namespace ExtensionHosting.ViewModels.Menu
+{
+    public class SplashScreenViewModel { }
+}

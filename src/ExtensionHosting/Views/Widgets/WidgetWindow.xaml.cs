@@ -1,0 +1,9 @@
+using System.Windows;
+
+namespace ExtensionHosting.Views.Widgets
+{
+    public partial class WidgetWindow : Window
+    {
+        public WidgetWindow() => InitializeComponent();
+    }
+}

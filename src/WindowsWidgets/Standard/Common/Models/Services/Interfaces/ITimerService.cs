@@ -1,0 +1,8 @@
+namespace WindowsWidgets.Standard.Common.Models.Services.Interfaces
+{
+    public interface ITimerService
+    {
+        event Action OnTimerIntervalTrigger;
+        void InitializeTimer(int seconds);
+    }
+}

@@ -1,0 +1,7 @@
+namespace WindowsWidgets.Standard.Repository
+{
+    public interface IWidgetRepository
+    {
+        T GetQuery<T>();
+    }
+}

@@ -1,0 +1,4 @@
+namespace WindowsWidgets.Standard.Repository.Maps.Interfaces
+{
+    public interface IMapping { }
+}
