@@ -3,13 +3,21 @@ using WindowsWidgets.Standard.Repository.Main.Models.DAL.WindowsWidgets.Contexts
 
 namespace WindowsWidgets.Standard.Repository.Main.Models.DAL.WindowsWidgets.Contexts
 {
-    public class WidgetContext(string connectionString) : IWidgetContext
+    public class WidgetContext : IWidgetContext
     {
+        private readonly string ConnectionString;
+
+        public WidgetContext(string connectionString)
+        {
+            ConnectionString = connectionString;
+            using SqliteConnection connection = OpenConnection();
+            new SqliteCommand("CREATE TABLE IF NOT EXISTS ExtensionInstance (Id TEXT PRIMARY KEY, WidgetData TEXT)", connection).ExecuteNonQuery();
+        }
+
         public SqliteConnection OpenConnection()
         {
-            SqliteConnection connection = new SqliteConnection(connectionString);
+            SqliteConnection connection = new SqliteConnection(ConnectionString);
             connection.Open();
-            new SqliteCommand("CREATE TABLE IF NOT EXISTS ExtensionInstance (Id TEXT PRIMARY KEY, WidgetData TEXT)", connection).ExecuteNonQuery();
             return connection;
         }
     }
