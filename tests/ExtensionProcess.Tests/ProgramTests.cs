@@ -36,7 +36,6 @@ namespace ExtensionProcess.Tests
         private readonly string Folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
         private readonly Guid Id = Guid.NewGuid();
 
-        // The launcher's argument before Base64.
         private string Json => JsonConvert.SerializeObject(new { ExtensionIdentifier = Id.ToString(), LocalAppDataPath = Folder, IsTopMost = true, IsUserLaunched = true,
             SkinExtensionSerializedSettings = "{}", WidgetExtensionCatalog = new { PackageFamilyName = "Test", AssemblyPath = typeof(TestWidget).Assembly.Location } });
 

@@ -7,7 +7,6 @@ namespace ExtensionHosting.Models.ERRORS
 {
     public class ErrorLogService(IExtensionArguments extensionArguments, ICommonConstants commonConstants, IFileService fileService) : IErrorLogService
     {
-        // isCritical has no behaviour: every caller passes false.
         public void LogException(string title, string source, Exception exception, bool isCritical) => File.AppendAllText(
             fileService.CreateFileIfNotExists(Path.Combine(extensionArguments.LocalAppDataPath, "Logs", $"{commonConstants.LogDisplayName}.log")),
             $"{DateTime.Now:O} {title} - {source}{Environment.NewLine}{exception}{Environment.NewLine}");
