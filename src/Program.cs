@@ -93,7 +93,6 @@ namespace ExtensionProcess
                 UnityContainer.RegisterInstance<IWidgetRepository>(new WidgetRepository(UnityContainer, $"Data Source={UnityContainer.Resolve<IFileService>().CreateFileIfNotExists(Path.Combine(UnityContainer.Resolve<IExtensionArguments>().LocalAppDataPath, "Data", "WidgetData.db"))}"));
 
                 //Common-----
-                UnityContainer.RegisterSingleton<IErrorLogService, ErrorLogService>();
                 UnityContainer.RegisterSingleton<IMemoryOptimizationService, MemoryOptimizationService>();
                 UnityContainer.RegisterInstance(typeof(ICommonConstants), new CommonConstants()
                 {
@@ -103,15 +102,16 @@ namespace ExtensionProcess
                     TrustedPackageFamilyNames = new string[] { "48405QuabeZa.ProWidgetsforWidgetsLauncher_agy8jafheqhng", "48405QuabeZa.WidgetLauncherBeta_agy8jafheqhng", "48405QuabeZa.WidgetsFree_agy8jafheqhng" },
                     SupportedNetVersions = new string[] { "netcoreapp3.0" }
                 }, new ContainerControlledLifetimeManager());
+                UnityContainer.RegisterSingleton<IErrorLogService, ErrorLogService>();
 
 
                 // Started without awaiting so Main can go on to build the window; a failure inside
-                // this task is not caught here.
+                // this task is logged.
                 Task.Run(async () =>
                 {
                     //Server---------------------------
                     await UnityContainer.Resolve<IHostIPCServer>().CreateServer();
-                });
+                }).ContinueWith(task => UnityContainer.Resolve<IErrorLogService>().LogException("App Exception", "Widget Server Thread", task.Exception, false), TaskContinuationOptions.OnlyOnFaulted);
 
 
                 // The same WidgetWindow singleton is used here and by the background loader, so
@@ -177,7 +177,10 @@ namespace ExtensionProcess
             }
             catch (Exception e)
             {
-                UnityContainer.Resolve<IErrorLogService>().LogException("App Exception", "Main Program", e, false);
+                if (UnityContainer.IsRegistered<IErrorLogService>())
+                {
+                    UnityContainer.Resolve<IErrorLogService>().LogException("App Exception", "Main Program", e, false);
+                }
             }
             // Reached both after normal shutdown and after a startup failure, so the process
             // always ends with exit code -1.
@@ -223,12 +226,15 @@ namespace ExtensionProcess
         }
         /// <summary>
         /// Runs on process exit, including through Environment.Exit, to dispose the widget and stop
-        /// the IPC server.
+        /// the IPC server once loaded.
         /// </summary>
         private static void CurrentDomain_ProcessExit(object sender, EventArgs e)
         {
-            UnityContainer.Resolve<WidgetViewModel>().Dispose();
-            UnityContainer.Resolve<IHostIPCServer>().TerminateServer();
+            if (IsLoaded)
+            {
+                UnityContainer.Resolve<WidgetViewModel>().Dispose();
+                UnityContainer.Resolve<IHostIPCServer>().TerminateServer();
+            }
         }
     }
 }
